@@ -11,6 +11,8 @@ namespace QuaroTro
         {
         }
 
+        private static global::QuaroTro.ThisAddIn _ThisAddIn;
+
         internal static global::QuaroTro.ThisAddIn ThisAddIn
         {
             get

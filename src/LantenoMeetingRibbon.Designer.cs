@@ -34,9 +34,9 @@ namespace QuaroTro
         {
             this.AppointmentTab = this.Factory.CreateRibbonTab();
             LantenoGroup = this.Factory.CreateRibbonGroup();
-            this.CancelationButton = this.Factory.CreateRibbonButton();
-            this.ChangeMeetingButton = this.Factory.CreateRibbonButton();
-            this.scheduleMeetingButton = this.Factory.CreateRibbonButton();
+            CancelationButton = this.Factory.CreateRibbonButton();
+            ChangeMeetingButton = this.Factory.CreateRibbonButton();
+            scheduleMeetingButton = this.Factory.CreateRibbonButton();
             this.AppointmentTab.SuspendLayout();
             LantenoGroup.SuspendLayout();
             this.SuspendLayout();
@@ -51,38 +51,38 @@ namespace QuaroTro
             // 
             // LantenoGroup
             // 
-            LantenoGroup.Items.Add(this.CancelationButton);
-            LantenoGroup.Items.Add(this.ChangeMeetingButton);
-            LantenoGroup.Items.Add(this.scheduleMeetingButton);
+            LantenoGroup.Items.Add(CancelationButton);
+            LantenoGroup.Items.Add(ChangeMeetingButton);
+            LantenoGroup.Items.Add(scheduleMeetingButton);
             LantenoGroup.Label = "Lanteno";
             LantenoGroup.Name = "LantenoGroup";
             // 
             // CancelationButton
             // 
-            this.CancelationButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            this.CancelationButton.Image = global::QuaroTro.Properties.Resources.CancelMeetingIcon;
-            this.CancelationButton.Label = "Cancel Link";
-            this.CancelationButton.Name = "CancelationButton";
-            this.CancelationButton.ShowImage = true;
-            this.CancelationButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.CancelationButton_Click);
+            CancelationButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
+            CancelationButton.Image = global::QuaroTro.Properties.Resources.CancelMeetingIcon;
+            CancelationButton.Label = "Cancel Link";
+            CancelationButton.Name = "CancelationButton";
+            CancelationButton.ShowImage = true;
+            CancelationButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(CancelationButton_Click);
             // 
             // ChangeMeetingButton
             // 
-            this.ChangeMeetingButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            this.ChangeMeetingButton.Image = global::QuaroTro.Properties.Resources.ChangeMeetingIcon;
-            this.ChangeMeetingButton.Label = "Change Setting";
-            this.ChangeMeetingButton.Name = "ChangeMeetingButton";
-            this.ChangeMeetingButton.ShowImage = true;
-            this.ChangeMeetingButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ChangeMeetingButton_Click);
+            ChangeMeetingButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
+            ChangeMeetingButton.Image = global::QuaroTro.Properties.Resources.ChangeMeetingIcon;
+            ChangeMeetingButton.Label = "Change Setting";
+            ChangeMeetingButton.Name = "ChangeMeetingButton";
+            ChangeMeetingButton.ShowImage = true;
+            ChangeMeetingButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(ChangeMeetingButton_Click);
             // 
             // scheduleMeetingButton
             // 
-            this.scheduleMeetingButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
-            this.scheduleMeetingButton.Image = global::QuaroTro.Properties.Resources.ScheduleMeetingIcon;
-            this.scheduleMeetingButton.Label = "Lanteno - Schedule a Meeting";
-            this.scheduleMeetingButton.Name = "scheduleMeetingButton";
-            this.scheduleMeetingButton.ShowImage = true;
-            this.scheduleMeetingButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ScheduleMeetingButton_Click);
+            scheduleMeetingButton.ControlSize = Microsoft.Office.Core.RibbonControlSize.RibbonControlSizeLarge;
+            scheduleMeetingButton.Image = global::QuaroTro.Properties.Resources.ScheduleMeetingIcon;
+            scheduleMeetingButton.Label = "Lanteno - Schedule a Meeting";
+            scheduleMeetingButton.Name = "scheduleMeetingButton";
+            scheduleMeetingButton.ShowImage = true;
+            scheduleMeetingButton.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.ScheduleMeetingButton_Click);
             // 
             // LantenoMeetingRibbon
             // 
@@ -94,12 +94,12 @@ namespace QuaroTro
             this.AppointmentTab.PerformLayout();
             LantenoGroup.ResumeLayout(false);
             LantenoGroup.PerformLayout();
-            this.CancelationButton.ResumeLayout(false);
-            this.CancelationButton.PerformLayout();
-            this.ChangeMeetingButton.ResumeLayout(false);
-            this.ChangeMeetingButton.PerformLayout();
-            this.scheduleMeetingButton.ResumeLayout(false);
-            this.scheduleMeetingButton.PerformLayout();
+            CancelationButton.ResumeLayout(false);
+            CancelationButton.PerformLayout();
+            ChangeMeetingButton.ResumeLayout(false);
+            ChangeMeetingButton.PerformLayout();
+            scheduleMeetingButton.ResumeLayout(false);
+            scheduleMeetingButton.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -108,5 +108,8 @@ namespace QuaroTro
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab AppointmentTab;
         public static Microsoft.Office.Tools.Ribbon.RibbonGroup LantenoGroup;
+        public static Microsoft.Office.Tools.Ribbon.RibbonButton CancelationButton;
+        public static Microsoft.Office.Tools.Ribbon.RibbonButton ChangeMeetingButton;
+        public static Microsoft.Office.Tools.Ribbon.RibbonButton scheduleMeetingButton;
     }
 }

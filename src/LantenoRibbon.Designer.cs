@@ -105,5 +105,9 @@ namespace QuaroTro
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab CalendarTab;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup groupLanteno;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSplitButton scheduleMeetingSplitButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton scheduleMeetingButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton reportBugButton;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton updateButton;
     }
 }

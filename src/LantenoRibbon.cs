@@ -14,7 +14,6 @@ namespace QuaroTro
     using Microsoft.Office.Core;
     using Microsoft.Office.Interop.Outlook;
     using Microsoft.Office.Tools.Ribbon;
-    using Syncfusion.Windows;
     using QuaroTro.Helpers;
     using Application = Microsoft.Office.Interop.Outlook.Application;
 

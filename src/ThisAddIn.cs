@@ -26,6 +26,11 @@ namespace QuaroTro {
         public static DateTime selectedEndTime = DateTime.Now;
         public static List<string> onBeHalf = new List<string>();
 
+        private const string CANCELED_SEND_STATUS = "IPM.Schedule.Meeting.Canceled";
+        private const string REQUEST_SEND_STATUS = "IPM.Schedule.Meeting.Request";
+        private TURLDetail turlDetail;
+        private bool isRecurring;
+
         public static void setInitAppointment1() {
             ILog log = LogHelper.GetLogger();
             log.Info("setInitAppointment1");
@@ -90,6 +95,12 @@ namespace QuaroTro {
             selectedEndTime = AppointmentDataFromSelection.calendarView.SelectedEndTime;
         }
 
+        private void ThisAddIn_Startup(object sender, System.EventArgs e) {
+            log4net.Config.XmlConfigurator.Configure(new System.IO.FileInfo(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath + ".config"));
+            log.Info("ThisAddIn_Startup");
+            Application.ItemSend += new ApplicationEvents_11_ItemSendEventHandler(ThisAddIn_ItemSend);
+        }
+
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e) {
             // Note: Outlook no longer raises this event. If you have code that 
             //    must run when Outlook shuts down, see https://go.microsoft.com/fwlink/?LinkId=506785
@@ -122,7 +133,7 @@ namespace QuaroTro {
                     AuthorizationType authType = CheckAuth(meetingItem);
                     MeetingServiceBL meetingServiceBL = new MeetingServiceBL();
 
-                    if (authType != AuthorizationType.Authorized) {
+                    if (authType != AuthorizationType.AUTHORIZED) {
                         log.Info($"user is NOT authorized, notify the user");
                         UserStatus ifUserWantToContinue = meetingServiceBL.setAuthError(authType);
                         if (ifUserWantToContinue.IsShouldContinue) {

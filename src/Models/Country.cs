@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using QuaroTro.Annotations;
 
 namespace QuaroTro.Models
 {

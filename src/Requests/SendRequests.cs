@@ -28,9 +28,8 @@ namespace QuaroTro.Requests
         public SendRequests()
         {
             log.Info("assemblyFolder before trim:   " + System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase) + "\\QuaroTro.dll.config");
-            // CodeBase is a file URI, and the first six characters are dropped to turn it into a
-            // local path. For a UNC location the result would differ.
-            assemblyFolder = (System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase) + "\\QuaroTro.dll.config").Remove(0, 6);
+            // CodeBase is a file URI; its local path names the assembly, beside which the config lies.
+            assemblyFolder = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath), "QuaroTro.dll.config");
             log.Info("assemblyFolder after trim:   " + assemblyFolder);
             configFile = new ExeConfigurationFileMap();
             configFile.ExeConfigFilename = assemblyFolder;

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Windows.Media.Animation;
-using QuaroTro.Configuration;
 using QuaroTro.Helpers;
 using QuaroTro.Models;
 using QuaroTro.Requests;

@@ -8,7 +8,6 @@ using QuaroTro.Helpers;
 using QuaroTro.Models;
 using QuaroTro.Requests;
 using QuaroTro.Services;
-using QuaroTro.Startup;
 using QuaroTro.Views;
 
 namespace QuaroTro.ServicesBL

@@ -1,0 +1,9 @@
+namespace QuaroTro.Enums
+{
+    public enum Audio
+    {
+        both,
+        telephony,
+        voip
+    }
+}

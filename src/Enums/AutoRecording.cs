@@ -1,0 +1,9 @@
+namespace QuaroTro.Enums
+{
+    public enum AutoRecording
+    {
+        local,
+        cloud,
+        none
+    }
+}

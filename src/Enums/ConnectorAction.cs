@@ -1,0 +1,10 @@
+namespace QuaroTro.Enums
+{
+    public enum ConnectorAction
+    {
+        getTURL,
+        updateMeeting,
+        deleteMeeting,
+        checkAuthorization
+    }
+}

@@ -1,0 +1,7 @@
+namespace QuaroTro.Enums
+{
+    public enum DeleteAction
+    {
+        pressCancellation
+    }
+}

@@ -1,0 +1,9 @@
+using QuaroTro.Models;
+
+namespace QuaroTro.Requests
+{
+    public interface ITurlRequest
+    {
+        ConnectorResponse GetTURL();
+    }
+}
