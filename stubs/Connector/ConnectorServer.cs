@@ -150,7 +150,7 @@ namespace Connector
                 status = reservations.ContainsKey(id) ? 200 : 404;
                 if (status == 200)
                 {
-                    reservations[id] = ParseObject(body).ToString();
+                    reservations[id] = ParseObject(body).ToString(Newtonsoft.Json.Formatting.None);
                 }
                 did = status == 200 ? $"reservation {id} updated: {reservations[id]}" : $"no reservation {id}";
             }

@@ -3,10 +3,13 @@ using System.ComponentModel.Design;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Connector;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
+using QuaroTro.Models;
+using QuaroTro.Requests;
 using Xunit;
 
 namespace QuaroTro.Tests
@@ -23,13 +26,13 @@ namespace QuaroTro.Tests
         public RibbonBase CalendarRibbon { get; }
         public StringWriter ConnectorOutput { get; } = new StringWriter();
         public string ConnectorUrl { get; }
-        private readonly ConnectorServer connector;
+        private ConnectorServer connector;
 
         public AddInFixture()
         {
             var session = new NameSpace { CurrentUser = new Recipient(new AddressEntry { Name = "Dana Levi", Address = User }, User) };
             session.AddressEntries.Add(new AddressEntry { Name = "Omer Katz", Address = "omer@lanteno.example" });
-            var explorer = new Explorer { CurrentFolder = new MAPIFolder { Name = "Calendar", StoreID = "0000000038A1BB1005E5101AA1BB08002B2A56C20000" } };
+            var explorer = new Explorer { CurrentFolder = new MAPIFolder { Name = "Calendar", StoreID = "00000000A1B2C3D4E5F60718293A4B5C6D7E8F900000" } };
             Application = new Application(session, explorer);
             explorer.CurrentView = new CalendarView { Name = "Calendar", Application = Application };
 
@@ -45,11 +48,29 @@ namespace QuaroTro.Tests
             var configPath = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ThisAddIn).Assembly.CodeBase).LocalPath), "QuaroTro.dll.config");
             var config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configPath }, ConfigurationUserLevel.None);
             ConnectorUrl = config.AppSettings.Settings["connectorUrl"].Value;
-            connector = new ConnectorServer(ConnectorUrl, new[] { User }, "1.4.0", ConnectorOutput);
+            StartConnector("1.4.0");
+        }
+
+        public void StartConnector(string newestVersion)
+        {
+            connector = new ConnectorServer(ConnectorUrl, new[] { User }, newestVersion, ConnectorOutput);
             connector.Start();
         }
 
         public void Dispose() => connector.Stop();
+
+        public void StopConnector() => connector.Stop();
+
+        /// <summary>Signs in as the add-in does: verifyJwt, then the mailed one-time password.</summary>
+        public void SignIn()
+        {
+            Auth.Jwt = null;
+            AuthorizationRequest.GetInstance.CheckJWT();
+            Auth.Jwt = AuthorizationRequest.GetInstance.GetJWT(LastOneTimePassword()).Jwt;
+        }
+
+        public string LastOneTimePassword() =>
+            Regex.Matches(ConnectorOutput.ToString(), "one-time password for [^:]+: (\\d{4})").Cast<Match>().Last().Groups[1].Value;
     }
 
     [CollectionDefinition("add-in")]
