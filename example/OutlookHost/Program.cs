@@ -190,7 +190,7 @@ namespace OutlookHost
             {
                 Console.WriteLine($"  window opened: meeting \"{appointment.Subject}\" at {appointment.Start:s} for {appointment.Duration} minutes, organizer {appointment.Organizer}, {appointment.RecurrenceState}");
                 Console.WriteLine($"    location: {appointment.Location}");
-                Console.WriteLine($"    body: {appointment.Body}");
+                Console.WriteLine($"    body: {appointment.Body?.Replace("\n", "\n          ")}");
                 Console.WriteLine($"    link data: {appointment.Mileage}");
             }
         }
