@@ -98,11 +98,9 @@ namespace Microsoft.Office.Interop.Outlook
         public Recipient(AddressEntry entry, string typed)
         {
             AddressEntry = entry ?? new AddressEntry { Name = typed, Address = typed };
-            Resolved = entry != null;
         }
 
         public AddressEntry AddressEntry { get; }
-        public bool Resolved { get; }
         public string Name => AddressEntry.Name;
         public string Address => AddressEntry.Address;
     }
@@ -114,8 +112,6 @@ namespace Microsoft.Office.Interop.Outlook
         private readonly List<Recipient> list = new List<Recipient>();
 
         internal Recipients(NameSpace session) { this.session = session; }
-
-        public int Count => list.Count;
 
         public Recipient Add(string name)
         {
@@ -137,8 +133,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Attachments : IEnumerable
     {
         private readonly List<Attachment> list = new List<Attachment>();
-
-        public int Count => list.Count;
 
         public Attachment Add(object source)
         {
