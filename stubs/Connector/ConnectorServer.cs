@@ -183,15 +183,9 @@ namespace Connector
             return tokens[user] = Guid.NewGuid().ToString("N");
         }
 
-        /// <summary>A JSON object, also when it comes as a JSON string that holds one.</summary>
         private static JObject ParseObject(string json)
         {
-            if (string.IsNullOrEmpty(json))
-            {
-                return null;
-            }
-            var token = JToken.Parse(json);
-            return token.Type == JTokenType.String ? JObject.Parse((string)token) : (JObject)token;
+            return string.IsNullOrEmpty(json) ? null : JObject.Parse(json);
         }
     }
 }
