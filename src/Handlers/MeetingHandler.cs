@@ -28,7 +28,8 @@ namespace QuaroTro.Handlers
 
         /// <summary>
         /// Opens the meeting with its link: the given appointment, or a new one at the meeting's
-        /// start and duration. Without a link the meeting opens with no link data.
+        /// start and duration, or at the calendar selection when it has no start. Without a link
+        /// the meeting opens with no link data; without a topic it keeps its subject.
         /// </summary>
         public void CreateMeetingScreen(OutlookMeetingInformation outlookMeetingInformation, bool shouldContinue, AppointmentItem appointment)
         {
@@ -41,11 +42,22 @@ namespace QuaroTro.Handlers
             if (appointment == null)
             {
                 appointment = Globals.ThisAddIn.Application.CreateItem(OlItemType.olAppointmentItem);
-                appointment.Start = Convert.ToDateTime(outlookMeetingInformation.StartTime);
-                appointment.Duration = outlookMeetingInformation.Duration;
+                if (string.IsNullOrEmpty(outlookMeetingInformation.StartTime))
+                {
+                    appointment.Start = ThisAddIn.selectedStartTime;
+                    appointment.End = ThisAddIn.selectedEndTime;
+                }
+                else
+                {
+                    appointment.Start = Convert.ToDateTime(outlookMeetingInformation.StartTime);
+                    appointment.Duration = outlookMeetingInformation.Duration;
+                }
             }
 
-            appointment.Subject = outlookMeetingInformation.Topic;
+            if (!string.IsNullOrEmpty(outlookMeetingInformation.Topic))
+            {
+                appointment.Subject = outlookMeetingInformation.Topic;
+            }
             if (!string.IsNullOrEmpty(outlookMeetingInformation.Turl))
             {
                 appointment.Location = outlookMeetingInformation.Turl;

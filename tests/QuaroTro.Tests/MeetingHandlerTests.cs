@@ -39,6 +39,22 @@ namespace QuaroTro.Tests
         }
 
         [Fact]
+        public void ANewMeetingWithoutAStartOpensAtTheCalendarSelection()
+        {
+            var view = (CalendarView)outlook.Application.ActiveExplorer().CurrentView;
+            view.SelectedStartTime = new DateTime(2026, 12, 22, 15, 0, 0);
+            view.SelectedEndTime = new DateTime(2026, 12, 22, 15, 40, 0);
+            ThisAddIn.setInitAppointment1();
+
+            var information = new OutlookMeetingInformation(new ScheduleMeeting(), new ScheduleMeetingOutlook(), new TURLDetail { Id = "12", Turl = Turl }, null);
+            meetingHandler.CreateMeetingScreen(information, true, null);
+
+            var appointment = (AppointmentItem)outlook.Application.Inspectors.Last().CurrentItem;
+            Assert.Equal(view.SelectedStartTime, appointment.Start);
+            Assert.Equal(view.SelectedEndTime, appointment.End);
+        }
+
+        [Fact]
         public void AnExistingMeetingKeepsItsTimeAndGetsTheLinkOnlyWhenToldToGoOn()
         {
             AppointmentItem appointment = outlook.Application.CreateItem(OlItemType.olAppointmentItem);
@@ -56,6 +72,10 @@ namespace QuaroTro.Tests
             Assert.Equal("Notes", appointment.Body);
             Assert.Equal(Turl, appointment.Location);
             Assert.NotNull(appointment.Mileage);
+
+            var withoutTopic = new OutlookMeetingInformation(new ScheduleMeeting(), new ScheduleMeetingOutlook(), new TURLDetail { Id = "12", Turl = Turl }, null);
+            meetingHandler.CreateMeetingScreen(withoutTopic, true, appointment);
+            Assert.Equal("Roadmap", appointment.Subject);
         }
 
         [Fact]
