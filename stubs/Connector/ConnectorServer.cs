@@ -79,6 +79,7 @@ namespace Connector
             int status;
             string reply = string.Empty;
             string newToken = null;
+            string attachment = null;
             string did;
 
             if (request.HttpMethod == "GET" && (path == "api/auth/verifyJwt" || path == "api/auth/verifyJwtWithoutTwoStepAuth"))
@@ -130,6 +131,14 @@ namespace Connector
                 reply = newestVersion;
                 did = $"newest plugin version {newestVersion}";
             }
+            else if (request.HttpMethod == "GET" && path == "downloadFile/SetupQuaroTro.msi")
+            {
+                status = 200;
+                // No real installer here: the body only names the version it stands for.
+                reply = $"QuaroTro setup {newestVersion}";
+                attachment = "SetupQuaroTro.msi";
+                did = $"installer of plugin version {newestVersion} sent";
+            }
             else if (!signedIn)
             {
                 status = 401;
@@ -171,9 +180,13 @@ namespace Connector
             {
                 context.Response.AddHeader("Authorization", newToken);
             }
+            if (attachment != null)
+            {
+                context.Response.AddHeader("Content-Disposition", "attachment; filename=" + attachment);
+            }
             context.Response.StatusCode = status;
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
-            context.Response.ContentType = reply.StartsWith("{") ? "application/json" : "text/plain";
+            context.Response.ContentType = attachment != null ? "application/octet-stream" : reply.StartsWith("{") ? "application/json" : "text/plain";
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();
         }
