@@ -53,12 +53,8 @@ namespace QuaroTro.Models
         [JsonProperty("template_id")]
         public string TemplateId { get; set; }
 
-        /// <summary>
-        /// Static, so every instance shares one value, and Newtonsoft.Json by default writes no
-        /// static member despite the attribute.
-        /// </summary>
         [JsonProperty("turlId")]
-        public static string Id { get; set; }
+        public string Id { get; set; }
 
         [JsonProperty("turl")]
         public string Turl { get; set; }
@@ -101,7 +97,6 @@ namespace QuaroTro.Models
             Recurrence = scheduleMeeting.Recurrence;
             Settings = scheduleMeeting.Settings;
             TemplateId = scheduleMeeting.TemplateId;
-            // Sets the shared static Id, overwriting whatever an earlier instance stored.
             Id = turlDetail.Id;
             Turl = turlDetail.Turl;
             IsInviteLink = scheduleMeetingOutlook.IsInviteLink;

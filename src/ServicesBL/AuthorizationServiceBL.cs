@@ -187,9 +187,8 @@ namespace QuaroTro.ServicesBL
             log.Info("DeleteCurrentAppointment(), appointment id: " + existOutlookAppointment.GlobalAppointmentID);
             TURLDetail turlDetails = CurrentAppointmentProvider.GetTurlDetail(existOutlookAppointment);
 
-            // Without stored details, the id falls back to the shared OutlookMeetingInformation.Id
-            // and the link string is empty.
-            string turlId = turlDetails != null ? turlDetails.Id : OutlookMeetingInformation.Id;
+            // Without stored details, the id and the link string are empty.
+            string turlId = turlDetails != null ? turlDetails.Id : string.Empty;
             string turlString = turlDetails != null ? turlDetails.Turl : string.Empty;
 
             bool meetingOrganizerOnBehalf = CheckIfOwnerIsOnBehalf(AppointmentDataFromSelection.Name);

@@ -26,7 +26,9 @@ namespace QuaroTro.Tests
         [Fact]
         public void ANewMeetingOpensAtItsStartWithTheLinkAndItsData()
         {
-            meetingHandler.CreateMeetingScreen(Information(Turl), true, null);
+            var information = Information(Turl);
+            _ = new OutlookMeetingInformation(new ScheduleMeeting(), new ScheduleMeetingOutlook(), new TURLDetail { Id = "13", Turl = Turl }, null);
+            meetingHandler.CreateMeetingScreen(information, true, null);
 
             var appointment = (AppointmentItem)outlook.Application.Inspectors.Last().CurrentItem;
             Assert.Contains(appointment, outlook.Application.ActiveExplorer().CurrentFolder.Items);
