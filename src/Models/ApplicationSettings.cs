@@ -80,8 +80,8 @@ namespace QuaroTro.Models
         public Settings Settings { get; set; }
 
         /// <summary>
-        /// Copies the values into the static defaults and returns the current Settings unchanged;
-        /// Settings itself is not reassigned.
+        /// Copies the values into the static defaults, makes them the current Settings and returns
+        /// them.
         /// </summary>
         internal Settings UpdateSettings(Settings settings)
         {
@@ -92,12 +92,12 @@ namespace QuaroTro.Models
             isMuteUponEntry = settings.IsMuteUponEntry;
             audio = settings.Audio;
             approvalType = settings.ApprovalType;
-            // Throws if RegistrationType is null.
-            registrationType = settings.RegistrationType.Value;
+            registrationType = settings.RegistrationType;
             autoRecording = settings.AutoRecording;
             approvedOrDeniedCountriesOrRegions = settings.ApprovedOrDeniedCountriesOrRegions;
             isDontShow = settings.isDontShowAgain;
             isCanJoinBeforeHost = settings.IsCanJoinBeforeHost;
+            Settings = settings;
 
             return Settings;
         }

@@ -84,7 +84,7 @@ namespace QuaroTro.Tests
         }
 
         [Fact]
-        public void SettingsComeFromSettingsJsonOrTheDefaults()
+        public void SettingsComeFromSettingsJsonOrTheDefaultsAndTakeAnUpdate()
         {
             var init = typeof(ApplicationSettings).GetMethod("InitSettings", BindingFlags.NonPublic | BindingFlags.Instance);
             var kept = ApplicationSettings.Instance.Settings;
@@ -106,6 +106,9 @@ namespace QuaroTro.Tests
                 Assert.True(saved.IsHostVideo);
                 Assert.Equal(AutoRecording.local, saved.AutoRecording);
                 Assert.True(saved.isDontShowAgain);
+
+                ApplicationSettings.Instance.UpdateSettings(new Settings { IsMuteUponEntry = true, RegistrationType = RegistrationType.registerOnceAttendAny });
+                Assert.True(ApplicationSettings.Instance.Settings.IsMuteUponEntry);
             }
             finally
             {
