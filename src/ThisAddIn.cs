@@ -85,6 +85,9 @@ namespace QuaroTro {
                     onBeHalf.Add(folder.DisplayName);
                 }
             }
+            else {
+                onBeHalf.Remove(folder.DisplayName);
+            }
             return onBeHalf;
         }
 
@@ -144,8 +147,7 @@ namespace QuaroTro {
                             return;
                         }
                         log.Info($"user dont want to continue, stopping the outlook send request!");
-                        appointmentItem.Start = selectedStartTime;
-                        appointmentItem.End = selectedEndTime;
+                        RestoreLinkedTime(appointmentItem);
                         appointmentItem.Save();
                         Cancel = true;
                         return;
@@ -160,6 +162,7 @@ namespace QuaroTro {
                         if (IsAdminSendSucceeded.IsActionSucceeded) {
                             log.Info($"action succeeded!");
                             outlookMeetingInformation.IsSent = true;
+                            meetingItem.GetAssociatedAppointment(false).Mileage = JsonConvert.SerializeObject(outlookMeetingInformation);
                             meetingItem.GetAssociatedAppointment(false).Close(OlInspectorClose.olSave);
                             return;
                         }
@@ -172,12 +175,22 @@ namespace QuaroTro {
                             return;
                         }
                         log.Info($"user dont want to continue, stopping the outlook send request!");
-                        appointmentItem.Start = selectedStartTime;
-                        appointmentItem.End = selectedEndTime;
+                        RestoreLinkedTime(appointmentItem);
                         appointmentItem.Save();
                         Cancel = true;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Puts the meeting back at the time that its link data holds, the one the connector was last given.
+        /// </summary>
+        private void RestoreLinkedTime(AppointmentItem appointmentItem) {
+            OutlookMeetingInformation linkedInformation = JsonConvert.DeserializeObject<OutlookMeetingInformation>(appointmentItem.Mileage);
+            if (!String.IsNullOrEmpty(linkedInformation.StartTime)) {
+                appointmentItem.Start = Convert.ToDateTime(linkedInformation.StartTime);
+                appointmentItem.Duration = linkedInformation.Duration;
             }
         }
 
@@ -239,6 +252,7 @@ namespace QuaroTro {
         }
 
         private List<string> GetParticipants(Recipients recipients) {
+            sendRecipientsOriginalList.Clear();
             foreach (Recipient recipient in recipients) {
                 if (!sendRecipientsOriginalList.Contains(recipient.Address)) {
                     sendRecipientsOriginalList.Add(recipient.Address);
