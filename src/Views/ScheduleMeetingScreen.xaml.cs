@@ -323,7 +323,7 @@ namespace QuaroTro.Views
 
         private void LanguagesComboBox_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            ScheduleMeetingOutlook.Language = LanguagesComboBox.Text;
+            ScheduleMeetingOutlook.Language = LanguagesComboBox.SelectedItem?.ToString();
         }
 
         private void ApproveOrBlockCheckBox_Click(object sender, RoutedEventArgs e)
