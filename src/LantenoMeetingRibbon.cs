@@ -152,7 +152,7 @@ namespace QuaroTro
             }
             catch (System.Exception ex)
             {
-                log.Error("An error happened on load");
+                log.Error("An error happened on load", ex);
                 scheduleMeetingButton.Visible = true;
                 CancelationButton.Visible = false;
                 ChangeMeetingButton.Visible = false;

@@ -86,8 +86,11 @@ namespace QuaroTro
             mailItem.Subject = "Problem report from Lanteno Zoom plugin";
             mailItem.Body = "Description:" + "\n" + "Plugin version: " + Auth.GetInstance.pluginVersion + "\n" + "Outlook Version: " + Globals.ThisAddIn.Application.Version + "\n";
             mailItem.Importance = OlImportance.olImportanceLow;
-            // With an empty fileName, Attachments.Add gets "" as its source.
-            mailItem.Attachments.Add(fileName);
+            // Without a log file the report opens with no attachment.
+            if (!String.IsNullOrEmpty(fileName))
+            {
+                mailItem.Attachments.Add(fileName);
+            }
             // Display(false) opens the draft without blocking, so the user can edit and send it.
             mailItem.Display(false);
         }
