@@ -42,7 +42,6 @@ namespace QuaroTro {
                 log.Info($"folder type: {selectedFolder.DefaultItemType}, folder name: {selectedFolder.Name}");
 
                 Microsoft.Office.Interop.Outlook.View view = outlookExplorer.CurrentView;
-                Microsoft.Office.Interop.Outlook.OlViewType viewType = view.ViewType;
 
                 log.Info($"view type: {view.ViewType}, view name: {view.Name}");
 
@@ -52,8 +51,6 @@ namespace QuaroTro {
                     log.Info("calView is null, not setting appointment data");
                     return;
                 }
-
-                _ = calView.SelectedEndTime;
 
                 log.Info($"InitAppointmentDataFromSelection()1, calendar: {calView.Name}");
                 InitAppointmentDataFromSelection(calView, selectedFolder);
@@ -65,7 +62,6 @@ namespace QuaroTro {
                         foreach (NavigationFolder folder in group.NavigationFolders) {
                             onBeHalf = GetListSelectedOnBeHalf(folder);
                             if (folder.IsSelected) {
-                                _ = calView.SelectedEndTime;
                                 log.Info($"InitAppointmentDataFromSelection()2, calendar: {calView.Name}");
                                 InitAppointmentDataFromSelection(calView, selectedFolder);
                             }
@@ -92,7 +88,7 @@ namespace QuaroTro {
         }
 
         public static void InitAppointmentDataFromSelection(CalendarView calView, MAPIFolder selectedFolder) {
-            var appointmentDataFromSelection = new AppointmentDataFromSelection(calView, selectedFolder);
+            new AppointmentDataFromSelection(calView, selectedFolder);
 
             selectedStartTime = AppointmentDataFromSelection.calendarView.SelectedStartTime;
             selectedEndTime = AppointmentDataFromSelection.calendarView.SelectedEndTime;
