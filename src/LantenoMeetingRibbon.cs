@@ -109,7 +109,7 @@ namespace QuaroTro
             {
                 // Must run before the current item is read, since the later steps depend on the
                 // state it sets up.
-                ThisAddIn.setInitAppointment1();
+                ThisAddIn.setInitAppointment();
                 outlookAppointment = CurrentAppointmentProvider.GetCurrentData(sender);
                 tUrlDetail = CurrentAppointmentProvider.GetTurlDetail(outlookAppointment);
 

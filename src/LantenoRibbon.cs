@@ -25,10 +25,10 @@ namespace QuaroTro
         private void ScheduleMeetingButton_Click(object sender, RibbonControlEventArgs e)
         {
             // Clears any appointment left by an inspector ribbon so the authorization call runs
-            // with no current item; setInitAppointment1 is expected to supply the state afterward.
+            // with no current item; setInitAppointment is expected to supply the state afterward.
             LantenoMeetingRibbon.outlookAppointment = null;
             log.Info("ScheduleMeetingButton_Click");
-            ThisAddIn.setInitAppointment1();
+            ThisAddIn.setInitAppointment();
             // On any result other than AUTHORIZED the handler returns without feedback.
             switch (AuthorizationServiceBL.CheckAuthorization(LantenoMeetingRibbon.outlookAppointment, Enums.ConnectorAction.getTURL))
             {

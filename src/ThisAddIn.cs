@@ -31,9 +31,9 @@ namespace QuaroTro {
         private TURLDetail turlDetail;
         private bool isRecurring;
 
-        public static void setInitAppointment1() {
+        public static void setInitAppointment() {
             ILog log = LogHelper.GetLogger();
-            log.Info("setInitAppointment1");
+            log.Info("setInitAppointment");
 
             try {
                 // Get the Outlook Explorer object associated with the main window
@@ -154,8 +154,8 @@ namespace QuaroTro {
 
                     if (meetingItem.MessageClass == REQUEST_SEND_STATUS) {
                         OutlookMeetingInformation outlookMeetingInformation = UpdateMeetingInformation(meetingItem);
-                        UserStatus IsAdminSendSucceeded = SendRequestByBtnActions(meetingItem, meetingServiceBL);
-                        if (IsAdminSendSucceeded.IsActionSucceeded) {
+                        UserStatus updateStatus = SendRequestByBtnActions(meetingItem, meetingServiceBL);
+                        if (updateStatus.IsActionSucceeded) {
                             log.Info($"action succeeded!");
                             outlookMeetingInformation.IsSent = true;
                             meetingItem.GetAssociatedAppointment(false).Mileage = JsonConvert.SerializeObject(outlookMeetingInformation);
@@ -163,7 +163,7 @@ namespace QuaroTro {
                             return;
                         }
                         log.Info($"action not succeeded!");
-                        if (IsAdminSendSucceeded.IsShouldContinue) {
+                        if (updateStatus.IsShouldContinue) {
                             log.Info($"user want to continue, delete the turl localy");
                             MeetingHandler meetingHandler = new MeetingHandler();
                             meetingHandler.DeleteAppointmentLocallyForAuthUser(meetingItem.GetAssociatedAppointment(false), turlDetail.Turl);

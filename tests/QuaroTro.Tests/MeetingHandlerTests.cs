@@ -46,7 +46,7 @@ namespace QuaroTro.Tests
             var view = (CalendarView)outlook.Application.ActiveExplorer().CurrentView;
             view.SelectedStartTime = new DateTime(2026, 12, 22, 15, 0, 0);
             view.SelectedEndTime = new DateTime(2026, 12, 22, 15, 40, 0);
-            ThisAddIn.setInitAppointment1();
+            ThisAddIn.setInitAppointment();
 
             var information = new OutlookMeetingInformation(new ScheduleMeeting(), new ScheduleMeetingOutlook(), new TURLDetail { Id = "12", Turl = Turl }, null);
             meetingHandler.CreateMeetingScreen(information, true, null);

@@ -35,7 +35,7 @@ namespace QuaroTro.Tests
             view.SelectedStartTime = new DateTime(2026, 12, 21, 10, 0, 0);
             view.SelectedEndTime = new DateTime(2026, 12, 21, 10, 45, 0);
 
-            ThisAddIn.setInitAppointment1();
+            ThisAddIn.setInitAppointment();
             Assert.Equal(view.SelectedStartTime, ThisAddIn.selectedStartTime);
             Assert.Equal(view.SelectedEndTime, ThisAddIn.selectedEndTime);
             Assert.Equal(AddInFixture.User, AppointmentDataFromSelection.ScheduleFor);
@@ -45,7 +45,7 @@ namespace QuaroTro.Tests
             explorer.CurrentFolder.StoreID = ExchangeStoreId("omer@lanteno.example");
             try
             {
-                ThisAddIn.setInitAppointment1();
+                ThisAddIn.setInitAppointment();
                 Assert.Equal("omer@lanteno.example", AppointmentDataFromSelection.ScheduleFor);
                 Assert.Equal("Omer Katz", AppointmentDataFromSelection.Name);
                 Assert.Equal("Dana Levi", AppointmentDataFromSelection.Name2);
@@ -53,7 +53,7 @@ namespace QuaroTro.Tests
             finally
             {
                 explorer.CurrentFolder.StoreID = plainStore;
-                ThisAddIn.setInitAppointment1();
+                ThisAddIn.setInitAppointment();
             }
         }
 
@@ -67,7 +67,7 @@ namespace QuaroTro.Tests
             groups.Add(shared);
             try
             {
-                ThisAddIn.setInitAppointment1();
+                ThisAddIn.setInitAppointment();
                 Assert.Contains("Noa Ben-David", ThisAddIn.onBeHalf);
                 Assert.DoesNotContain("Omer Katz", ThisAddIn.onBeHalf);
             }
