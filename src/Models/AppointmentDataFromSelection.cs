@@ -19,7 +19,7 @@ namespace QuaroTro.Models
 
         public static string ScheduleFor;
         public static string Name;
-        public static string Name2;
+        public static string CurrentUserName;
         public static string mailOwnerEntry;
 
         public static Items items;
@@ -27,14 +27,14 @@ namespace QuaroTro.Models
         Recipient myRecipient;
 
 
-        public AppointmentDataFromSelection(CalendarView calView, MAPIFolder item)
+        public AppointmentDataFromSelection(CalendarView calView, MAPIFolder folder)
         {
             log = LogHelper.GetLogger();
-            items = item.Items;
+            items = folder.Items;
 
             // For a store ID that does not match the expected layout this returns null, and the
             // current user's address is used instead.
-            mailOwnerEntry  = TryGetSmtpAddress(item, out string smptAdress);
+            mailOwnerEntry  = TryGetSmtpAddress(folder, out _);
 
             calendarView = calView;
             // A scratch mail item, used only to resolve the address into a recipient and read its
@@ -50,7 +50,7 @@ namespace QuaroTro.Models
 
             }
 
-            // Name comes from the resolved owner address, while Name2 always comes from the
+            // Name comes from the resolved owner address, while CurrentUserName always comes from the
             // signed-in user.
             myRecipient = myItem.Recipients.Add(mailOwnerEntry);
            
@@ -59,10 +59,10 @@ namespace QuaroTro.Models
 
 
             Name = myRecipient.AddressEntry.Name;
-            Name2 = Globals.ThisAddIn.Application.Session.CurrentUser.AddressEntry.Name;
+            CurrentUserName = Globals.ThisAddIn.Application.Session.CurrentUser.AddressEntry.Name;
             ScheduleFor = mailOwnerEntry;
 
-            log.Info("AppointmentDataFromSelection(),mailOwnerEntry: " + mailOwnerEntry+ "\nName: "+Name+" \nName2="+ Name2+ "\n selected startTime: "+ calView.SelectedStartTime.ToString() +" ");
+            log.Info("AppointmentDataFromSelection(),mailOwnerEntry: " + mailOwnerEntry+ "\nName: "+Name+" \nCurrentUserName="+ CurrentUserName+ "\n selected startTime: "+ calView.SelectedStartTime.ToString() +" ");
 
         }
 
@@ -71,10 +71,10 @@ namespace QuaroTro.Models
         /// Reads the mailbox SMTP address embedded in the store entry ID. It returns null when the
         /// header bytes do not match, and the out value mirrors the return value.
         /// </summary>
-        private string TryGetSmtpAddress(MAPIFolder item, out string smtpAddress)
+        private string TryGetSmtpAddress(MAPIFolder folder, out string smtpAddress)
         {
             smtpAddress = null;
-            byte[] storeId = HexToBytes(item.StoreID);
+            byte[] storeId = HexToBytes(folder.StoreID);
 
             if (BitConverter.ToUInt64(storeId, 4) != 0x1A10E50510BBA138 ||
                 BitConverter.ToUInt64(storeId, 12) != 0xC2562A2B0008BBA1)

@@ -48,7 +48,7 @@ namespace QuaroTro.Tests
                 ThisAddIn.setInitAppointment();
                 Assert.Equal("omer@lanteno.example", AppointmentDataFromSelection.ScheduleFor);
                 Assert.Equal("Omer Katz", AppointmentDataFromSelection.Name);
-                Assert.Equal("Dana Levi", AppointmentDataFromSelection.Name2);
+                Assert.Equal("Dana Levi", AppointmentDataFromSelection.CurrentUserName);
             }
             finally
             {
