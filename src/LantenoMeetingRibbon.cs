@@ -56,8 +56,8 @@ namespace QuaroTro
                     break;
                 case AuthorizationType.NO_CONNECTION:
                     log.Info("NO CONNECTION");
-                    ErrorMessageForm errorMessageForm1 = new ErrorMessageForm("Cannot check for Authorization, \nplease try again or contact system administrator.");
-                    errorMessageForm1.ShowDialog();
+                    ErrorMessageForm connectionErrorForm = new ErrorMessageForm("Cannot check for Authorization, \nplease try again or contact system administrator.");
+                    connectionErrorForm.ShowDialog();
                     break;
             }
         }
@@ -79,8 +79,8 @@ namespace QuaroTro
                     break;
                 case AuthorizationType.NO_CONNECTION:
                     log.Info("NO CONNECTION");
-                    ErrorMessageForm errorMessageForm1 = new ErrorMessageForm("Cannot check for Authorization, \nplease try again or contact system administrator.");
-                    errorMessageForm1.ShowDialog();
+                    ErrorMessageForm connectionErrorForm = new ErrorMessageForm("Cannot check for Authorization, \nplease try again or contact system administrator.");
+                    connectionErrorForm.ShowDialog();
                     break;
             }
         }
@@ -113,19 +113,18 @@ namespace QuaroTro
                 outlookAppointment = CurrentAppointmentProvider.GetCurrentData(sender);
                 tUrlDetail = CurrentAppointmentProvider.GetTurlDetail(outlookAppointment);
 
-                var turrlEmpty = tUrlDetail != null ? "notEmpty" : "empty";
                 log.Info($"Load Current Item start on {outlookAppointment.Start}, tUrlDetail: {tUrlDetail}, RecurrenceState: {outlookAppointment.RecurrenceState} ");
                 // The non-short-circuit | evaluates both sides, but the second side only reads
                 // RecurrenceState, so the outcome is the same. Schedule is shown when there is no
                 // link, or when there is a link and the item is not a single occurrence of a
                 // series.
-                if ((turrlEmpty == "empty" | (turrlEmpty != "empty" && outlookAppointment.RecurrenceState != OlRecurrenceState.olApptOccurrence)))
+                if ((tUrlDetail == null | (tUrlDetail != null && outlookAppointment.RecurrenceState != OlRecurrenceState.olApptOccurrence)))
                 {
                     CancelationButton.Visible = false;
                     ChangeMeetingButton.Visible = false;
                     scheduleMeetingButton.Visible = true;
                 }
-                else if (turrlEmpty != "empty" && outlookAppointment.RecurrenceState == OlRecurrenceState.olApptOccurrence && outlookAppointment.ResponseStatus == OlResponseStatus.olResponseNotResponded)
+                else if (tUrlDetail != null && outlookAppointment.RecurrenceState == OlRecurrenceState.olApptOccurrence && outlookAppointment.ResponseStatus == OlResponseStatus.olResponseNotResponded)
                 {
                     CancelationButton.Visible = false;
                     ChangeMeetingButton.Visible = false;
