@@ -42,7 +42,7 @@ namespace QuaroTro.Requests
         {
             string path = PATH_GET_JWT;
             log.Info("GetJWT " + path);
-            string jsonBody = JsonConvert.SerializeObject(new TwoWayAuth(authorizationNumber)).ToString();
+            string jsonBody = JsonConvert.SerializeObject(new TwoWayAuth(authorizationNumber));
             var request = new SendRequests();
             return request.PostRequest(path, jsonBody);
         }

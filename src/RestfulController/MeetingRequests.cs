@@ -47,7 +47,7 @@ namespace QuaroTro.RestfulController
 
             // The whole connector object, serialized to JSON, is the PUT body, and it is also
             // written to the log in full.
-            string body = JsonConvert.SerializeObject(scheduleMeetingConnector).ToString();
+            string body = JsonConvert.SerializeObject(scheduleMeetingConnector);
             log.Info(string.Format("Doing UPDATE , body is : {0}\nstart time is {1}\n duration:{2}", body, scheduleMeetingConnector.NextMeetingDate.ToString(), scheduleMeetingConnector.Duration));
 
             SendRequests requests = new SendRequests();

@@ -102,14 +102,13 @@ namespace QuaroTro.Services
         private UserStatus ErrorResponseHandler(HttpStatusCode statusCode, dynamic errorForm)
         {
 
-            dynamic form = Convert.ChangeType(errorForm, errorForm.GetType());
             string statusMessage = errorConnectorResponse.GetErrorResponseMessage(statusCode);
 
-            form.SetErrorMessage(statusMessage);
+            errorForm.SetErrorMessage(statusMessage);
             // Modal, so ShouldContinue below is read only after the user closes the dialog.
-            form.ShowDialog();
+            errorForm.ShowDialog();
 
-            userStatus = new UserStatus(true, false, form.ShouldContinue);
+            userStatus = new UserStatus(true, false, errorForm.ShouldContinue);
 
             log.Info("ErrorResponseHandler " + statusMessage);
             return userStatus;

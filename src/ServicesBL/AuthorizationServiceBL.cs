@@ -192,8 +192,6 @@ namespace QuaroTro.ServicesBL
             string turlString = turlDetails != null ? turlDetails.Turl : string.Empty;
 
             bool meetingOrganizerOnBehalf = CheckIfOwnerIsOnBehalf(AppointmentDataFromSelection.Name);
-            MeetingHandler.isMeetingOrgenizerPrivillage(existOutlookAppointment);
-
             bool hasPrivilage = MeetingHandler.isMeetingOrgenizerPrivillage(existOutlookAppointment);
             bool isOnBeHalf = CurrentAppointmentProvider.IsOnBeHalf(existOutlookAppointment);
 
