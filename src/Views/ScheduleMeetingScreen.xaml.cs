@@ -184,7 +184,7 @@ namespace QuaroTro.Views
 
         private void InitializeAutoRecording()
         {
-            if (ScheduleMeeting.Settings.AutoRecording == (AutoRecording.local))
+            if (ScheduleMeeting.Settings.AutoRecording == AutoRecording.local)
             {
                 AutoRecordingCheckBox.IsChecked = true;
             }
@@ -301,11 +301,11 @@ namespace QuaroTro.Views
         {
             if (AutoRecordingCheckBox.IsChecked == true)
             {
-                ScheduleMeeting.Settings.AutoRecording = (AutoRecording.local);
+                ScheduleMeeting.Settings.AutoRecording = AutoRecording.local;
             }
             else if (AutoRecordingCheckBox.IsChecked == false)
             {
-                ScheduleMeeting.Settings.AutoRecording = (AutoRecording.none);
+                ScheduleMeeting.Settings.AutoRecording = AutoRecording.none;
             }
         }
 
@@ -428,9 +428,8 @@ namespace QuaroTro.Views
                 var appointmentState = outlookAppointment.RecurrenceState;
                 var tUrlDetail = LantenoMeetingRibbon.tUrlDetail;
                 MeetingHandler meetingHandler = new MeetingHandler();
-                // 0 is olApptNotRecurring. Single meetings and recurrence masters are changed in
-                // place.
-                if (appointmentState == OlRecurrenceState.olApptMaster || (int)appointmentState == 0)
+                // Single meetings and recurrence masters are changed in place.
+                if (appointmentState == OlRecurrenceState.olApptMaster || appointmentState == OlRecurrenceState.olApptNotRecurring)
                 {
                     var meetingInfo = new OutlookMeetingInformation(this.ScheduleMeeting, this.ScheduleMeetingOutlook, tUrlDetail, outlookAppointment);
                     meetingHandler.ChangeAppointment(meetingInfo, outlookAppointment);
@@ -457,8 +456,7 @@ namespace QuaroTro.Views
         {
             if (isOneOccurence)
             {
-                ScheduleMeeting scheduleMeeting = new ScheduleMeeting();
-                return scheduleMeeting;
+                return new ScheduleMeeting();
             }
 
             return JsonConvert.DeserializeObject<ScheduleMeeting>(outlookAppointment.Mileage);
