@@ -64,10 +64,10 @@ namespace QuaroTro
             log.Info("onReportButton_Clicked");
             // Takes the first FileAppender on the root logger; if none is configured, an empty
             // path is passed on.
-            var fileInfo = ((Hierarchy)LogManager.GetRepository())
+            var fileAppender = ((Hierarchy)LogManager.GetRepository())
                                                  .Root.Appenders.OfType<FileAppender>()
                                                  .FirstOrDefault();
-            string logFile = fileInfo != null ? fileInfo.File : String.Empty;
+            string logFile = fileAppender != null ? fileAppender.File : String.Empty;
 
             CreateMailItem(logFile);
         }
